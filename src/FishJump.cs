@@ -21,7 +21,7 @@ public class FishJump : MonoBehaviour
 			{
 		if (GameControl.pausemode==0)
 				{
-				if (GameControl.px <= transform.position.x - 25 || GameControl.px >= transform.position.x + 25) return; 
+				if (GameControl.PlayerX <= transform.position.x - 25 || GameControl.PlayerX >= transform.position.x + 25) return; 
 				rota=Mathf.Abs(Mathf.Sin((Time.realtimeSinceStartup - starttime) * 2));
 				float fish;
 				Vector3 position;

@@ -516,14 +516,14 @@ public class GameAI : MonoBehaviour {
 				goose[i].transform.position = v3;
 
 				goose[i].transform.eulerAngles = new Vector3(0,0,-15);
-				if (goose[i].transform.position.x > GameControl.px+outof[i]*loopd) {
+				if (goose[i].transform.position.x > GameControl.PlayerX+outof[i]*loopd) {
 					v3 = goose[i].transform.position; 
-					v3.x = GameControl.px-outof[i]*loopd;
+					v3.x = GameControl.PlayerX-outof[i]*loopd;
 					goose[i].transform.position = v3;
 				}
-				if (goose[i].transform.position.x < GameControl.px-outof[i]*loopd) {
+				if (goose[i].transform.position.x < GameControl.PlayerX-outof[i]*loopd) {
 					v3 = goose[i].transform.position; 
-					v3.x = GameControl.px+outof[i]*loopd;
+					v3.x = GameControl.PlayerX+outof[i]*loopd;
 					goose[i].transform.position = v3;
 				}
 
@@ -930,8 +930,8 @@ public class GameAI : MonoBehaviour {
 				}
 			}
 
-			GameControl.px = chick.transform.position.x;
-			GameControl.py = chick.transform.position.y;
+			GameControl.PlayerX = chick.transform.position.x;
+			GameControl.PlayerY = chick.transform.position.y;
 
 			if (countdown == 0) {
 				if (chick.transform.position.y < -7) {
@@ -1070,7 +1070,7 @@ public class GameAI : MonoBehaviour {
 
 		GameControl.col = 0;
 		placethem = 1;
-		GameControl.px = -4;
+		GameControl.PlayerX = -4;
 
 		GameControl.regenerate = 0;
 		GameControl.rocket = 0;
@@ -1108,7 +1108,7 @@ public class GameAI : MonoBehaviour {
 		rando = new int[24];
 		mixed = new int[24];
 		i = 0;
-		while (i<17) {
+		while (i<18) {
 			ran = Random.Range(0, 18);
 			if (rando[ran] == 0) {
 				rando[ran] = 1;
