@@ -130,15 +130,12 @@ public static class Program
         Box(new GameObject("seesaw"), 4.5f, -4, -2, 2, 1);
 
         // Obstacles and pickups span z -3 to 1, so the chick meets them at z 0 and at z -2.
+        var kinds = new[] { ("stone", -6f, 2f, 2f), ("tree", -4f, 1f, 6f), ("island", -6.5f, 6f, 1f), ("duck", -6f, 1.5f, 1f), ("fish", -6f, 1f, 1.5f) };
         for (var i = 0; i < game.obj.Length; i++)
         {
-            var o = game.obj[i];
-            o.tag = i < 5 ? "stone" : i < 9 ? "tree" : i < 12 ? "island" : i < 15 ? "duck" : "fish";
-            if (o.tag == "stone") Box(o, 40 + 30 * i, -6, -1, 2, 2, 4);
-            if (o.tag == "tree") Box(o, 40 + 30 * i, -4, -1, 1, 6, 4);
-            if (o.tag == "island") Box(o, 40 + 30 * i, -6.5f, -1, 6, 1, 4);
-            if (o.tag == "duck") Box(o, 40 + 30 * i, -6, -1, 1.5f, 1, 4);
-            if (o.tag == "fish") Box(o, 40 + 30 * i, -6, -1, 1, 1.5f, 4);
+            var (tag, y, width, height) = kinds[i < 5 ? 0 : i < 9 ? 1 : i < 12 ? 2 : i < 15 ? 3 : 4];
+            game.obj[i].tag = tag;
+            Box(game.obj[i], 40 + 30 * i, y, -1, width, height, 4);
         }
         // The fish that jump out of the water while the chick is near.
         foreach (var fish in new[] { game.fish1, game.fish2 })

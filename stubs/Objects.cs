@@ -15,7 +15,7 @@ namespace UnityEngine
 
         public Vector3(float x, float y) : this(x, y, 0) { }
 
-        public float this[int axis]
+        internal float this[int axis]
         {
             get => axis == 0 ? x : axis == 1 ? y : z;
             set

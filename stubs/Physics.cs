@@ -7,7 +7,6 @@ namespace UnityEngine
         public Vector3 velocity { get; set; }
         public bool isKinematic { get; set; }
         public float drag { get; set; }
-        public float mass { get; set; } = 1;
         internal Vector3 force;
 
         public void AddForce(float x, float y, float z) => force = force + new Vector3(x, y, z);
@@ -16,11 +15,10 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool isTrigger;
-        public Vector3 center;
         public Vector3 size = new Vector3(1, 1, 1);
 
-        internal Vector3 Min => transform.position + center + size * -0.5f;
-        internal Vector3 Max => transform.position + center + size * 0.5f;
+        internal Vector3 Min => transform.position + size * -0.5f;
+        internal Vector3 Max => transform.position + size * 0.5f;
     }
 
     public class BoxCollider : Collider { }
@@ -28,7 +26,6 @@ namespace UnityEngine
     public class Collision
     {
         public GameObject gameObject;
-        public Collider collider;
     }
 
     public struct RaycastHit
@@ -40,6 +37,7 @@ namespace UnityEngine
 
     public static class Physics
     {
+        // Every body has a mass of 1; a force acts for one fixed step of 0.02 s.
         const float fixedStep = 0.02f, touching = 0.001f;
         internal static readonly HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
 
@@ -53,7 +51,7 @@ namespace UnityEngine
             {
                 if (!body.isKinematic)
                 {
-                    var v = body.velocity + new Vector3(0, -9.81f * dt, 0) + body.force * (fixedStep / body.mass);
+                    var v = body.velocity + new Vector3(0, -9.81f * dt, 0) + body.force * fixedStep;
                     body.velocity = v * Math.Max(0, 1 - body.drag * dt);
                     body.transform.position = body.transform.position + body.velocity * dt;
                 }
@@ -92,8 +90,8 @@ namespace UnityEngine
                     {
                         if (solid)
                         {
-                            Engine.Send(a.gameObject, "OnCollisionEnter", new Collision { gameObject = b.gameObject, collider = b });
-                            Engine.Send(b.gameObject, "OnCollisionEnter", new Collision { gameObject = a.gameObject, collider = a });
+                            Engine.Send(a.gameObject, "OnCollisionEnter", new Collision { gameObject = b.gameObject });
+                            Engine.Send(b.gameObject, "OnCollisionEnter", new Collision { gameObject = a.gameObject });
                         }
                         else
                         {

@@ -124,9 +124,11 @@ public class GameTests
         Start(saved);
         var said = far > 0 ? FlyTo(far) : ToSeesaw() + Do("hold 1") + Until("sound: audios[8]", 900);
         var score = GameControl.score;
-        Assert.Equal((score * 10).ToString(), Digits("nums", 6).Substring(0, Digits("nums", 6).Length - 1) + "0");
-        Assert.Equal(score.ToString(), Digits("snum", 5));
+        var shown = Digits("nums", 6);
+        Assert.Equal(score.ToString(), shown[..^1]);
+        Assert.InRange(At("dot").x, At("nums[" + (shown.Length - 2) + "]").x, At("nums[" + (shown.Length - 1) + "]").x);
         Assert.False(Sprite("dot").hidden);
+        Assert.Equal(score.ToString(), Digits("snum", 5));
         Assert.Equal(newHigh, !Sprite("newhigscore").hidden);
         Assert.Equal(newHigh, Saved().Contains("High=" + score));
         if (far == 0) return;
