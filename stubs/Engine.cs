@@ -19,6 +19,7 @@ namespace UnityEngine
             pending = null;
             Time.realtimeSinceStartup = Time.time = 0;
             Time.timeScale = 1;
+            // Twice: the button is up now and was up the frame before.
             Input.Feed(false, default);
             Input.Feed(false, default);
             PlayerPrefs.values = null;

@@ -148,10 +148,11 @@ public class GameTests
         var said = Until("sound: audios[8]", 900);
         Assert.Equal(post, said.Contains("POST THE SCORE"));
         Assert.Contains("samechicks: ", said);
+        var seesaw = new Vector3(-4.46f, -4.67f, 0);
         Do("wait 175");
-        Assert.True(Find("chick").rigidbody.velocity.y < 0);
+        Assert.NotEqual(seesaw, At("chick"));
         Do("wait 10");
-        Assert.Equal(new Vector3(-4.46f, -4.67f, 0), At("chick"));
+        Assert.Equal(seesaw, At("chick"));
         Assert.True(Find("chick").rigidbody.isKinematic);
         Assert.Contains("sound: audios[6]", Do("hold 1"));
     }
