@@ -77,8 +77,9 @@ public static class Program
             }
             else
             {
-                var array = Array.CreateInstance(field.FieldType.GetElementType(), lengths[field.Name]);
-                for (var i = 0; i < array.Length; i++) array.SetValue(Make(array.GetType().GetElementType(), field.Name + "[" + i + "]"), i);
+                var element = field.FieldType.GetElementType();
+                var array = Array.CreateInstance(element, lengths[field.Name]);
+                for (var i = 0; i < array.Length; i++) array.SetValue(Make(element, field.Name + "[" + i + "]"), i);
                 field.SetValue(script, array);
             }
         }

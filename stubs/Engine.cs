@@ -14,8 +14,7 @@ namespace UnityEngine
         /// <summary>The program starts: nothing loaded, time at 0, then the first scene is built.</summary>
         public static void Start(Action firstScene)
         {
-            objects.Clear();
-            Physics.contacts.Clear();
+            Unload();
             pending = null;
             Time.realtimeSinceStartup = Time.time = 0;
             Time.timeScale = 1;
@@ -47,12 +46,17 @@ namespace UnityEngine
             Physics.Step(Time.deltaTime);
             if (pending != null)
             {
-                objects.Clear();
-                Physics.contacts.Clear();
+                Unload();
                 var level = pending;
                 pending = null;
                 levels[level]();
             }
+        }
+
+        static void Unload()
+        {
+            objects.Clear();
+            Physics.contacts.Clear();
         }
 
         /// <summary>Calls the message on every script of the object that has it; a throw is printed and the frame goes on.</summary>
