@@ -21,7 +21,7 @@ static class Host
     /// <summary>A first start of the program, with the saved prefs given as "key=value" lines.</summary>
     public static void Start(string saved = "")
     {
-        Prefs = Path.GetTempFileName();
+        Prefs ??= Path.GetTempFileName();
         File.WriteAllText(Prefs, saved);
         Restart();
     }
