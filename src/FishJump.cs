@@ -23,11 +23,8 @@ public class FishJump : MonoBehaviour
 				{
 				if (GameControl.PlayerX <= transform.position.x - 25 || GameControl.PlayerX >= transform.position.x + 25) return; 
 				rota=Mathf.Abs(Mathf.Sin((Time.realtimeSinceStartup - starttime) * 2));
-				float fish;
-				Vector3 position;
-				fish = -13 + (rota * 8);
-				position = transform.position;
-				position.y = fish;
+				Vector3 position = transform.position;
+				position.y = -13 + (rota * 8);
 				transform.position = position;
 				transform.eulerAngles = new Vector3 (0, 0, rotb);
 				if (transform.position.y < -10) rotb=90;

@@ -152,9 +152,8 @@ public class GameAI : MonoBehaviour {
 		specs[15] = "Fly with the same chick (5x in series)";
 
 		GameControl.deadfish = 0;
-		int y = 22;
 		Vector3 v3 = cam.transform.position; 
-		v3.y = y; 
+		v3.y = 22; 
 		cam.transform.position = v3;
 		messages[2].Hide(true);
 		if (GameControl.tutorial == 0) {
@@ -187,14 +186,12 @@ public class GameAI : MonoBehaviour {
 		resetvars();
 
 		messages[3].Hide(true);
-		int y = -40;
 		Vector3 v3 = whitebox.transform.position; 
-		v3.y = y; 
+		v3.y = -40; 
 		whitebox.transform.position = v3;
 
-		y = -14;
 		v3 = facebookbut.transform.position; 
-		v3.y = y; 
+		v3.y = -14; 
 		facebookbut.transform.position = v3;
 	}
 	
@@ -418,9 +415,8 @@ public class GameAI : MonoBehaviour {
 				placethem = 0;
 				sfx(15);
 				for (i=0; i<6; i++) {
-					int x = Random.Range(-40,40);
 					v3 = goose[i].transform.position; 
-					v3.x = x;
+					v3.x = Random.Range(-40,40);
 					goose[i].transform.position = v3;
 					goose[i].PlayAnim("fly");
 				}

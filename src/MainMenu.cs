@@ -40,9 +40,8 @@ public class MainMenu : UnityEngine.MonoBehaviour
             loading.Hide(true);
         }
 
-        var z = -17.5f;
         var position = whitesprite.transform.position;
-        position.z = z;
+        position.z = -17.5f;
         whitesprite.transform.position = position;
         // The first visit fades in with the camera at rest height 1. Later visits start the camera
         // at 22, where the play sweep ends, and it glides down.
@@ -74,9 +73,8 @@ public class MainMenu : UnityEngine.MonoBehaviour
         {
             ins1.Hide(true);
             ins2.Hide(true);
-            var j = -500;
             position = whitesprite.transform.position;
-            position.y = j;
+            position.y = -500;
             whitesprite.transform.position = position;
         }
     }
@@ -90,17 +88,14 @@ public class MainMenu : UnityEngine.MonoBehaviour
 
         // Menu starts at x 16 and the submenu at y -16. Update then eases both toward the current
         // page's targets.
-        var x = zoomx;
         var position = menu.transform.position;
-        position.x = x;
+        position.x = zoomx;
         menu.transform.position = position;
-        var k = 0;
         position = submenu.transform.position;
-        position.x = k;
+        position.x = 0;
         submenu.transform.position = position;
-        var y = zoomy;
         position = submenu.transform.position;
-        position.y = y;
+        position.y = zoomy;
         submenu.transform.position = position;
     }
 
@@ -318,18 +313,15 @@ public class MainMenu : UnityEngine.MonoBehaviour
                 zoomz -= (zoomz - 0) / 10;
             }
 
-            var x = zoomx;
             var position = menu.transform.position;
-            position.x = x;
+            position.x = zoomx;
             menu.transform.position = position;
-            var y = zoomy;
             position = submenu.transform.position;
-            position.y = y;
+            position.y = zoomy;
             submenu.transform.position = position;
             // zoomz drives the score panel's y, not z.
-            var z = zoomz;
             position = subscore.transform.position;
-            position.y = z;
+            position.y = zoomz;
             subscore.transform.position = position;
             position = cam.transform.position;
             position.y = camy;
@@ -363,9 +355,8 @@ public class MainMenu : UnityEngine.MonoBehaviour
             // Each digit sprite needs animations named "0" to "9".
             snum[i].PlayAnim(cn.Substring(i, 1));
             snum[i].Hide(false);
-            var x = i * 1.8f + mp + subscore.transform.position.x + 8;
             var position = snum[i].transform.position;
-            position.x = x;
+            position.x = i * 1.8f + mp + subscore.transform.position.x + 8;
             snum[i].transform.position = position;
             i = checked(i + 1);
         }
@@ -380,9 +371,8 @@ public class MainMenu : UnityEngine.MonoBehaviour
                 i = checked(i + 1);
             }
 
-            var x = subscore.transform.position.x + 7;
             var position = snum[0].transform.position;
-            position.x = x;
+            position.x = subscore.transform.position.x + 7;
             snum[0].transform.position = position;
             snum[0].Hide(false);
         }
@@ -396,25 +386,21 @@ public class MainMenu : UnityEngine.MonoBehaviour
         if (GameControl.gcison == 0)
         {
             scores.PlayAnim(0);
-            var k = -30;
             var position = buts2.transform.position;
-            position.y = k;
+            position.y = -30;
             buts2.transform.position = position;
-            var k2 = 0;
             position = buts1.transform.position;
-            position.y = k2;
+            position.y = 0;
             buts1.transform.position = position;
         }
         else
         {
             scores.PlayAnim(1);
-            var k = -30;
             var position = buts1.transform.position;
-            position.y = k;
+            position.y = -30;
             buts1.transform.position = position;
-            var k2 = 0;
             position = buts2.transform.position;
-            position.y = k2;
+            position.y = 0;
             buts2.transform.position = position;
         }
     }

@@ -10,23 +10,20 @@ public class Regeneration: UnityEngine.MonoBehaviour
         UnityEngine.Debug.Log("regenerate");
         GameControl.regenerate = 20;
         // Range excludes its upper bound, so the pickup jumps 100 to 649 units ahead.
-        var z = transform.position.x + checked(UnityEngine.Random.Range(0, 550) + 100);
         var position = transform.position;
-        position.x = z;
+        position.x = transform.position.x + checked(UnityEngine.Random.Range(0, 550) + 100);
         transform.position = position;
         // At even odds y is -4 to -2, otherwise -4 to 1.
         if (UnityEngine.Random.Range(0, 10) < 5)
         {
-            var x = checked(UnityEngine.Random.Range(0, 3) - 4);
             position = transform.position;
-            position.y = x;
+            position.y = checked(UnityEngine.Random.Range(0, 3) - 4);
             transform.position = position;
         }
         else
         {
-            var x = checked(UnityEngine.Random.Range(0, 6) - 4);
             position = transform.position;
-            position.y = x;
+            position.y = checked(UnityEngine.Random.Range(0, 6) - 4);
             transform.position = position;
         }
     }

@@ -7,23 +7,20 @@ public class Rocket: UnityEngine.MonoBehaviour
         UnityEngine.Debug.Log("rocket");
         GameControl.rocket = 1;
         // Jumps 250 to 649 units ahead, because the upper bound is excluded.
-        var z = transform.position.x + checked(UnityEngine.Random.Range(0, 400) + 250);
         var position = transform.position;
-        position.x = z;
+        position.x = transform.position.x + checked(UnityEngine.Random.Range(0, 400) + 250);
         transform.position = position;
         // At even odds y is -4 to -2, otherwise -4 to 1.
         if (UnityEngine.Random.Range(0, 10) < 5)
         {
-            var x = checked(UnityEngine.Random.Range(0, 3) - 4);
             position = transform.position;
-            position.y = x;
+            position.y = checked(UnityEngine.Random.Range(0, 3) - 4);
             transform.position = position;
         }
         else
         {
-            var x = checked(UnityEngine.Random.Range(0, 6) - 4);
             position = transform.position;
-            position.y = x;
+            position.y = checked(UnityEngine.Random.Range(0, 6) - 4);
             transform.position = position;
         }
     }

@@ -7,14 +7,12 @@ public class Rocket1000: UnityEngine.MonoBehaviour
         UnityEngine.Debug.Log("rocket1000");
         GameControl.rocket = 1;
         // Always exactly 1000 units ahead.
-        var z = transform.position.x + 1000;
         var position = transform.position;
-        position.x = z;
+        position.x = transform.position.x + 1000;
         transform.position = position;
         // y is -2 to 2.
-        var x = checked(UnityEngine.Random.Range(0, 5) - 2);
         position = transform.position;
-        position.y = x;
+        position.y = checked(UnityEngine.Random.Range(0, 5) - 2);
         transform.position = position;
     }
 }

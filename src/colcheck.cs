@@ -5,9 +5,8 @@ public class colcheck: UnityEngine.MonoBehaviour
     public virtual void Update()
     {
         // Moves one unit per frame, not scaled by frame time.
-        var x = transform.position.x + 1;
         var position = transform.position;
-        position.x = x;
+        position.x = transform.position.x + 1;
         transform.position = position;
     }
 
