@@ -6,10 +6,6 @@ public class ChickCollision : MonoBehaviour
 {
 	private GameControl gc;
 
-	public ChickCollision()
-		{ 
-		}
-
 	public virtual void OnCollisionEnter(Collision collision)
 		{
 		if (collision.gameObject.tag == "stone") 

@@ -8,9 +8,6 @@ public class FishJump : MonoBehaviour
 	private float starttime; // start time of the animation
 	private float rota;
 	private float rotb;
-	public FishJump()
-			{
-			}
 ///////////////////////////////////////////////////////////////////////////////////////////
 	public virtual void Start()
 		{

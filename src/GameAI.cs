@@ -934,7 +934,7 @@ public class GameAI : MonoBehaviour {
 					achievements();
 					countdown = Time.realtimeSinceStartup+3;
 				}
-			} else if (!(countdown <= 0) && !(Time.realtimeSinceStartup<=countdown)) resetvars();
+			} else if (countdown > 0 && Time.realtimeSinceStartup > countdown) resetvars();
 
 			if (Input.GetButtonDown ("Fire1")) { 
 				bool cast = Physics.Raycast(Camera.main.ScreenPointToRay(new Vector3(Input.mousePosition.x,Input.mousePosition.y,0)), out hit, Mathf.Infinity);

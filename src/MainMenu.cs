@@ -348,7 +348,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
         cn = lasthigh.ToString();
         // The cast truncates toward zero. Three digits give -3.7, truncated to -3, placing digits
         // at subscore x + 5, 6.8 and 8.6.
-        mp = checked((int)((checked(0 - cn.Length)) * 0.9f - 1));
+        mp = checked((int)((0 - cn.Length) * 0.9f - 1));
         i = 0;
         while (i < cn.Length)
         {
